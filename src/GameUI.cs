@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections;
+
+public class GameUI : MonoBehaviour {
+
+	public static int soundoff;
+}

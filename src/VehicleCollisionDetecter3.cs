@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// One drivable car's lives: lifeCount and its five life icons, which the car revive video restores.
+/// </summary>
+public class VehicleCollisionDetecter3 : MonoBehaviour {
+
+	public static VehicleCollisionDetecter3 instance;
+	public int lifeCount;
+	public GameObject[] playerLife;
+
+	void Awake ()
+	{
+		instance = this;
+	}
+}
