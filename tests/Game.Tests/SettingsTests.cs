@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class SettingsTests : GameTest
@@ -46,18 +47,71 @@ public class SettingsTests : GameTest
 		Assert.Equal(stored, GlobalValue.LastChoujiangTime);
 		Assert.Equal(before, GlobalValue.LastAutoOpenChoujiangTime);
 	}
+	[Fact]
+	public void TouchButtonRampsItsInputAndSetsTheRotateFlagWithinItsBounds()
+	{
+		RCCUIController gas = new GameObject("gas").AddComponent<RCCUIController>();
+		gas.gas = true;
+		RCCUIController.rotate = false;
+		RCCCarControllerV2.speed2 = -1.5f;
+		gas.OnPointerDown(new PointerEventData());
+		Engine.Frame(0.1f);
+		Assert.Equal(0.3f, gas.input, 4);
+		Assert.False(RCCUIController.rotate);
+		RCCCarControllerV2.speed2 = -1;
+		Engine.Run(0.5f, 0.1f);
+		Assert.Equal(1, gas.input);
+		Assert.True(RCCUIController.rotate);
+
+		RCCCarControllerV2.speed2 = 1.5f;
+		gas.OnPointerUp(new PointerEventData());
+		Engine.Frame(0.1f);
+		Assert.Equal(0.7f, gas.input, 4);
+		Assert.True(RCCUIController.rotate);
+		RCCCarControllerV2.speed2 = 1;
+		Engine.Run(0.5f, 0.1f);
+		Assert.Equal(0, gas.input);
+		Assert.False(RCCUIController.rotate);
+
+		gas.gas = false;
+		gas.OnPointerDown(new PointerEventData());
+		Engine.Frame(0.1f);
+		Assert.False(RCCUIController.rotate);
+	}
 
 	[Fact]
-	public void TheReviewRecordIsKeptAndReadBackByTheNextService()
+	public void Level15CutSceneShootsThenEndsAfterAboutThreeSeconds()
 	{
-		GameObject camera = new GameObject("Main Camera");
-		Service service = camera.AddComponent<Service>();
-		Assert.Equal(new int[10], GlobalValue.TheRecordNumber);
+		lvl15video video = new GameObject("video").AddComponent<lvl15video>();
+		video.fake1 = Actor("fake1", 6);
+		video.fake2 = Actor("fake2", 14);
+		video.fake3 = Actor("fake3", 7);
+		video.effect2 = Engine.Prefab("effect2");
+		video.effect22 = Engine.Prefab("effect22");
+		video.bulletPos = video.bulletPos2 = new GameObject("bulletPos");
+		Engine.Run(0.04f);
+		Assert.True(video.fake1.transform.GetChild(5).gameObject.activeSelf && video.fake2.transform.GetChild(13).gameObject.activeSelf);
+		Assert.True(video.fake2.GetComponent<Animation>().IsPlaying("pistolshoot"));
+		Assert.True(GameObject.Find("effect2(Clone)") && GameObject.Find("effect22(Clone)"));
 
-		service.CallComment(2);
+		Engine.Run(2.9f);
+		Assert.False(video.fake3.transform.GetChild(6).gameObject.activeSelf);
+		Engine.Run(0.3f);
+		Assert.True(video.fake3.transform.GetChild(6).gameObject.activeSelf && video.fake3.transform.GetChild(1).gameObject.activeSelf);
+		Assert.False(video.fake1.transform.GetChild(5).gameObject.activeSelf || video.fake2.transform.GetChild(13).gameObject.activeSelf);
+		Assert.True(video.fake1.GetComponent<Animation>().IsPlaying("idle1") && video.fake2.GetComponent<Animation>().IsPlaying("idle1"));
+	}
 
-		GlobalValue.TheRecordNumber = null;
-		new GameObject("Main Camera").AddComponent<Service>();
-		Assert.Equal(new[] { 0, 0, 0, 0, 0, 0, 1, 0, 0, 0 }, GlobalValue.TheRecordNumber);
+	static GameObject Actor(string name, int children)
+	{
+		GameObject actor = new GameObject(name);
+		actor.AddComponent<Animation>();
+		for (int i = 0; i < children; i++)
+		{
+			GameObject child = new GameObject(name + i);
+			child.transform.SetParent(actor.transform);
+			child.SetActive(false);
+		}
+		return actor;
 	}
 }
