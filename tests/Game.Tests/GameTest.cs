@@ -15,7 +15,6 @@ public abstract class GameTest
 		Citizen.isCitizenAlive = false;
 		TimeController.playerMinHealt = 1;
 		TimeController.isCar = false;
-		Service.UnityEditor = false;
 	}
 
 	/// <summary>Loads a level with the level scene, as the game's levels are built.</summary>
