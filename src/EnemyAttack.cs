@@ -6,10 +6,10 @@ public class EnemyAttack : MonoBehaviour {
 		public GameObject pistol;
 		public GameObject look;
 		private Animation anim;
-		static float distance = 0;	
+		float distance = 0;	
 	    float speed2;
-	public static bool bulletnew;
-	public static bool isEnemyStopped;
+	public bool bulletnew;
+	public bool isEnemyStopped;
 	private float speed = 2;
 	public AudioClip enemyfiresound;
 	// Use this for initialization
@@ -41,7 +41,7 @@ public class EnemyAttack : MonoBehaviour {
 
 				if (transform.tag == "Enemy") 
 				{
-					EnemyFireController.isBulletFired = true;
+					GetComponent<EnemyFireController>().isBulletFired = true;
 					isEnemyStopped = true;
 					GetComponent<AudioSource>().clip = enemyfiresound;
 					GetComponent<AudioSource>().PlayOneShot(enemyfiresound);
@@ -56,7 +56,7 @@ public class EnemyAttack : MonoBehaviour {
 
 		else 
 		{
-			EnemyFireController.isBulletFired = false;
+			GetComponent<EnemyFireController>().isBulletFired = false;
 
 			if (isEnemyStopped) 
 			{

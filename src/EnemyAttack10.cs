@@ -6,10 +6,10 @@ public class EnemyAttack10 : MonoBehaviour {
 		public GameObject pistol;
 		public GameObject look;
 		private Animation anim;
-		static float distance = 0;
+		float distance = 0;
 
-		public static bool bulletnew;
-		public static bool isEnemyStopped;
+		public bool bulletnew;
+		public bool isEnemyStopped;
 		private float speed = 2;
 		public AudioClip enemyfiresound;
 		// Use this for initialization
@@ -42,7 +42,7 @@ public class EnemyAttack10 : MonoBehaviour {
 
 				if (transform.tag == "Enemy") 
 				{
-					EnemyFireController10.isBulletFired = true;
+					GetComponent<EnemyFireController10>().isBulletFired = true;
 					isEnemyStopped = true;
 					GetComponent<AudioSource>().clip = enemyfiresound;
 					GetComponent<AudioSource>().PlayOneShot(enemyfiresound);
@@ -57,7 +57,7 @@ public class EnemyAttack10 : MonoBehaviour {
 
 		else 
 		{
-			EnemyFireController10.isBulletFired = false;
+			GetComponent<EnemyFireController10>().isBulletFired = false;
 
 			if (isEnemyStopped) 
 			{

@@ -6,10 +6,10 @@ public class EnemyAttack11 : MonoBehaviour {
 		public GameObject pistol;
 		public GameObject look;
 		private Animation anim;
-		static float distance = 0;
+		float distance = 0;
 
-		public static bool bulletnew;
-		public static bool isEnemyStopped;
+		public bool bulletnew;
+		public bool isEnemyStopped;
 		private float speed = 2;
 		public AudioClip enemyfiresound;
 		// Use this for initialization
@@ -42,7 +42,7 @@ public class EnemyAttack11 : MonoBehaviour {
 
 				if (transform.tag == "Enemy") 
 				{
-					EnemyFireController11.isBulletFired = true;
+					GetComponent<EnemyFireController11>().isBulletFired = true;
 					isEnemyStopped = true;
 					GetComponent<AudioSource>().clip = enemyfiresound;
 					GetComponent<AudioSource>().PlayOneShot(enemyfiresound);
@@ -58,7 +58,7 @@ public class EnemyAttack11 : MonoBehaviour {
 
 		else 
 		{
-			EnemyFireController11.isBulletFired = false;
+			GetComponent<EnemyFireController11>().isBulletFired = false;
 
 			if (isEnemyStopped) 
 			{

@@ -3,8 +3,8 @@ using System.Collections;
 using UnityEngine.UI;
 
 /// <summary>
-/// Distance-triggered shooter for one enemy. Its state is static, so every EnemyAttack12 in the
-/// scene shares one distance, bulletnew and isEnemyStopped.
+/// Distance-triggered shooter for one enemy. Each EnemyAttack12 in the scene keeps its own
+/// distance, bulletnew and isEnemyStopped.
 /// </summary>
 public class EnemyAttack12 : MonoBehaviour {
 
@@ -16,15 +16,14 @@ public class EnemyAttack12 : MonoBehaviour {
 	/// <summary>
 	/// Starts at 0, so before a hero is set, 0 &lt;= 20 already counts as in range.
 	/// </summary>
-	private static float distance = 0;
-	public static bool bulletnew;
-	public static bool isEnemyStopped;
+	private float distance = 0;
+	public bool bulletnew;
+	public bool isEnemyStopped;
 	public AudioClip enemyfiresound;
 	float speed=  2.0f;
 	// Use this for initialization
 	void Start () {
-		// Resets shared state when a new instance starts, including for other instances already
-		// running.
+		// A new instance starts with its own state cleared.
 		bulletnew = false;
 		isEnemyStopped = false;
 	}
@@ -32,7 +31,7 @@ public class EnemyAttack12 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// With no hero, the last distance written by any instance is kept.
+		// With no hero, this instance keeps its last distance.
 		if (hero) {
 			distance= Vector3.Distance(hero.transform.position,transform.position);
 		
@@ -54,7 +53,7 @@ public class EnemyAttack12 : MonoBehaviour {
 				// bulletnew is used up even when the tag check fails.
 				if(transform.tag=="Enemy")
 				{
-					EnemyFireController12.isBulletFired =true;
+					GetComponent<EnemyFireController12>().isBulletFired =true;
 					isEnemyStopped=true;
 					GetComponent<AudioSource>().clip = enemyfiresound;
 				    
@@ -85,7 +84,7 @@ public class EnemyAttack12 : MonoBehaviour {
 				}
 			}
 		} else {
-			EnemyFireController12.isBulletFired =false;
+			GetComponent<EnemyFireController12>().isBulletFired =false;
 
 			// Restores walking only if the enter branch stopped the enemy.
 			if(isEnemyStopped)

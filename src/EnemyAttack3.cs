@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 /// <summary>
-/// Distance-triggered shooter. Its state is static and shared by every EnemyAttack3 instance.
+/// Distance-triggered shooter. Each EnemyAttack3 instance keeps its own state.
 /// </summary>
 public class EnemyAttack3 : MonoBehaviour {
 	
@@ -15,14 +15,14 @@ public class EnemyAttack3 : MonoBehaviour {
 	/// <summary>
 	/// Starts at 0, so with no hero the enemy is treated as in range.
 	/// </summary>
-	private static float distance = 0;
-	public static bool bulletnew;
-	public static bool isEnemyStopped;
+	private float distance = 0;
+	public bool bulletnew;
+	public bool isEnemyStopped;
 	public AudioClip enemyfiresound;
 	float speed=  2.0f;
 	// Use this for initialization
 	void Start () {
-		// Any new instance resets the shared flags for all instances.
+		// A new instance starts with its own flags cleared.
 		bulletnew = false;
 		isEnemyStopped = false;
 	}
@@ -50,7 +50,7 @@ public class EnemyAttack3 : MonoBehaviour {
 				// bulletnew is already spent when the tag does not match.
 				if(transform.tag=="Enemy")
 				{
-					EnemyFireController3.isBulletFired =true;
+					GetComponent<EnemyFireController3>().isBulletFired =true;
 					isEnemyStopped=true;
 					GetComponent<AudioSource>().clip = enemyfiresound;
 				    
@@ -69,7 +69,7 @@ public class EnemyAttack3 : MonoBehaviour {
 				}
 			}
 		} else {
-			EnemyFireController3.isBulletFired =false;
+			GetComponent<EnemyFireController3>().isBulletFired =false;
 			// Only undoes the stop made by the enter branch.
 			if(isEnemyStopped)
 			{

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 /// <summary>
-/// Distance-triggered shooter. Its state is static and shared by every EnemyAttack5 instance.
+/// Distance-triggered shooter. Each EnemyAttack5 instance keeps its own state.
 /// </summary>
 public class EnemyAttack5 : MonoBehaviour {
 	
@@ -15,14 +15,14 @@ public class EnemyAttack5 : MonoBehaviour {
 	/// <summary>
 	/// Starts at 0, so with no hero the enemy is treated as in range.
 	/// </summary>
-	private static float distance = 0;
-	public static bool bulletnew;
-	public static bool isEnemyStopped;
+	private float distance = 0;
+	public bool bulletnew;
+	public bool isEnemyStopped;
 	public AudioClip enemyfiresound;
 	float speed=  2.0f;
 	// Use this for initialization
 	void Start () {
-		// Any new instance resets the shared flags for all instances.
+		// A new instance starts with its own flags cleared.
 		bulletnew = false;
 		isEnemyStopped = false;
 	}
@@ -50,7 +50,7 @@ public class EnemyAttack5 : MonoBehaviour {
 				// bulletnew is already spent when the tag does not match.
 				if(transform.tag=="Enemy")
 				{
-					EnemyFireController5.isBulletFired =true;
+					GetComponent<EnemyFireController5>().isBulletFired =true;
 					isEnemyStopped=true;
 
 
@@ -71,7 +71,7 @@ public class EnemyAttack5 : MonoBehaviour {
 				}
 			}
 		} else {
-			EnemyFireController5.isBulletFired =false;
+			GetComponent<EnemyFireController5>().isBulletFired =false;
 
 			// Only undoes the stop made by the enter branch.
 			if(isEnemyStopped)

@@ -14,12 +14,12 @@ public class EnemyAttack8 : MonoBehaviour
 	
 	
 	private Animation anim;
-	public static bool bulletnew;
+	public bool bulletnew;
 	private float speed = 2.0f;
-	public static bool isEnemyStopped;
+	public bool isEnemyStopped;
 	public AudioClip enemyfiresound;
 
-	static float distance = 0;
+	float distance = 0;
 	
 	void Start ()
 	{
@@ -45,8 +45,7 @@ public class EnemyAttack8 : MonoBehaviour
 			StartCoroutine("walkAgain");
 		}
 
-		// If hero is unset, distance keeps its last value, and since it is static, all instances
-		// of this class share it.
+		// If hero is unset, this instance keeps its last distance.
 		if (distance <= 20)
 		{
 			print("entered");
@@ -59,7 +58,7 @@ public class EnemyAttack8 : MonoBehaviour
 				{
 					// The fire controller reads this flag on its next Update and spawns one
 					// bullet.
-					EnemyFireController8.isBulletFired = true;  //now attack
+					GetComponent<EnemyFireController8>().isBulletFired = true;  //now attack
 					isEnemyStopped = true;  //stopping enemy
 					GetComponent<AudioSource> ().clip = enemyfiresound;
 					GetComponent<AudioSource> ().PlayOneShot (enemyfiresound);
@@ -79,7 +78,7 @@ public class EnemyAttack8 : MonoBehaviour
 		{
 			// Cancels a pending shot if the hero leaves range before the controller consumed the
 			// flag.
-			EnemyFireController8.isBulletFired = false;
+			GetComponent<EnemyFireController8>().isBulletFired = false;
 			
 			// Runs once per stop, so the walk pose and animation are not reapplied every frame.
 			if (isEnemyStopped )

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 /// <summary>
-/// Same logic as EnemyAttack8, but it drives EnemyFireController9 and has its own static flags.
+/// Same logic as EnemyAttack8, but it drives EnemyFireController9.
 /// </summary>
 public class EnemyAttack9 : MonoBehaviour
 {
@@ -13,12 +13,12 @@ public class EnemyAttack9 : MonoBehaviour
 	
 	
 	private Animation anim;
-	public static bool bulletnew;
+	public bool bulletnew;
 	private float speed = 2.0f;
-	public static bool isEnemyStopped;
+	public bool isEnemyStopped;
 	public AudioClip enemyfiresound;
 
-	static float distance = 0;
+	float distance = 0;
 	
 	void Start ()
 	{
@@ -44,8 +44,7 @@ public class EnemyAttack9 : MonoBehaviour
 			StartCoroutine("walkAgain");
 		}
 
-		// If hero is unset, distance keeps its last value, and since it is static, all instances
-		// of this class share it.
+		// If hero is unset, this instance keeps its last distance.
 		if (distance <= 20)
 		{
 			print("entered");
@@ -56,7 +55,7 @@ public class EnemyAttack9 : MonoBehaviour
 				bulletnew = true;
 				if (transform.tag == "Enemy")
 				{
-					EnemyFireController9.isBulletFired = true;  //now attack
+					GetComponent<EnemyFireController9>().isBulletFired = true;  //now attack
 					isEnemyStopped = true;  //stopping enemy
 					GetComponent<AudioSource> ().clip = enemyfiresound;
 					GetComponent<AudioSource> ().PlayOneShot (enemyfiresound);
@@ -74,7 +73,7 @@ public class EnemyAttack9 : MonoBehaviour
 		}
 		else
 		{
-			EnemyFireController9.isBulletFired = false;
+			GetComponent<EnemyFireController9>().isBulletFired = false;
 			
 			// Runs once per stop, so the walk pose is not reapplied every frame.
 			if (isEnemyStopped )

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class EnemyFireController: MonoBehaviour {
 	public Material newMaterial;
-	public static bool isBulletFired;
+	public bool isBulletFired;
 	public GameObject bullet;
 	public GameObject Missile;
 	public GameObject chunks;
@@ -83,7 +83,7 @@ public class EnemyFireController: MonoBehaviour {
 		nc.GetComponent<Animation>().CrossFade ("gunIdle");
 		yield return new WaitForSeconds (2); 
 		
-		EnemyAttack.bulletnew = false;
+		GetComponent<EnemyAttack>().bulletnew = false;
 	}
 	
 }

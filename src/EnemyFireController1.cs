@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class EnemyFireController1: MonoBehaviour {
 	public Material newMaterial;
-	public static bool isBulletFired;
+	public bool isBulletFired;
 	public GameObject bullet;
 	public GameObject Missile;
 	public GameObject chunks;
@@ -83,7 +83,7 @@ public class EnemyFireController1: MonoBehaviour {
 		nc.GetComponent<Animation>().CrossFade ("gunIdle");
 		yield return new WaitForSeconds (2); 
 		
-		EnemyAttack1.bulletnew = false;
+		GetComponent<EnemyAttack1>().bulletnew = false;
 	}
 	
 }

@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class EnemyFireController13: MonoBehaviour {
 	public Material newMaterial;
-	public static bool isBulletFired;
+	public bool isBulletFired;
 	public GameObject bullet;
 	public GameObject Missile;
 	public GameObject chunks;
@@ -83,7 +83,7 @@ public class EnemyFireController13: MonoBehaviour {
 		nc.GetComponent<Animation>().CrossFade ("gunIdle");
 		yield return new WaitForSeconds (2); 
 		
-		EnemyAttack13.bulletnew = false;
+		GetComponent<EnemyAttack13>().bulletnew = false;
 	}
 	
 }

@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class EnemyFireController3: MonoBehaviour {
 	public Material newMaterial;
-	public static bool isBulletFired;
+	public bool isBulletFired;
 	public GameObject bullet;
 	public GameObject Missile;
 	public GameObject chunks;
@@ -81,7 +81,7 @@ public class EnemyFireController3: MonoBehaviour {
 		nc.GetComponent<Animation>().CrossFade ("gunIdle");
 		yield return new WaitForSeconds (2); 
 		
-		EnemyAttack3.bulletnew = false;
+		GetComponent<EnemyAttack3>().bulletnew = false;
 	}
 	
 }

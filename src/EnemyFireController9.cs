@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class EnemyFireController9: MonoBehaviour {
 	public Material newMaterial;
-	public static bool isBulletFired;
+	public bool isBulletFired;
 	public GameObject bullet;
 	public GameObject Missile;
 	public GameObject chunks;
@@ -81,7 +81,7 @@ public class EnemyFireController9: MonoBehaviour {
 		nc.GetComponent<Animation>().CrossFade ("gunIdle");
 		yield return new WaitForSeconds (2); 
 		
-		EnemyAttack9.bulletnew = false;
+		GetComponent<EnemyAttack9>().bulletnew = false;
 	}
 	
 }

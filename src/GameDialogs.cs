@@ -56,6 +56,7 @@ AudioSource audioo;
     public Button HealtVideoBtn;
     public static bool isCarHealtVideo = true;
     private bool IsOpenHealtVideoBtn;
+    private bool isLvlFailing;
     public static string LevelName;
     public GameObject loading;
 
@@ -79,11 +80,11 @@ AudioSource audioo;
 
 	void Update()
 	{
-		// Unity's overloaded null check also catches a destroyed car, but this starts a new
-		// lvlfailed coroutine every frame the car stays missing, so several failure dialogs can
-		// stack up.
-		if(car==null)
+		// Unity's overloaded null check also catches a destroyed car; lvlfailed is started once,
+		// however long the car stays missing.
+		if(car==null && !isLvlFailing)
 		{
+			isLvlFailing = true;
 			StartCoroutine("lvlfailed");
 		}
         // The heal-video button shows only when videos are enabled, Btn_Play has run and the

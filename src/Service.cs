@@ -484,7 +484,7 @@ public class Service : MonoBehaviour
     public void OpenInfo()
     {
         GameObject canvas = GameObject.Find("Canvas");
-        GameObject informationPanel = canvas.transform.Find("Information").gameObject;
+        GameObject informationPanel = canvas.transform.Find("Information")?.gameObject;
 
         if (informationPanel != null)
         {

@@ -55,7 +55,7 @@ public class lvl15video : MonoBehaviour
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
         chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
-        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
+        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
@@ -69,7 +69,7 @@ public class lvl15video : MonoBehaviour
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
         chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
-        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
+        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
@@ -83,7 +83,7 @@ public class lvl15video : MonoBehaviour
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
         chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
-        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
+        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.5f);
 
@@ -91,7 +91,7 @@ public class lvl15video : MonoBehaviour
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
         chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
-        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
+        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
@@ -105,7 +105,7 @@ public class lvl15video : MonoBehaviour
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
         chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
-        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
+        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.5f);
         // With six waits, this ending starts about 3.01 s after the coroutine begins (0.01 + 6 ×

@@ -17,8 +17,7 @@ public class LevelScene
 	public Service service;
 	public TimeController timeController;
 	public Button healVideo;
-	public Component attack, enemyFire;
-	public Transform gun, pistol, look, nc;
+	public Transform gun, pistol, nc;
 
 	public LevelScene() : this(typeof(EnemyAttack), typeof(EnemyFireController)) { }
 
@@ -85,20 +84,33 @@ public class LevelScene
 		gunOfCar.Missile.AddComponent<fireController>();
 		gunOfCar.Missile.AddComponent<BoxCollider>().isTrigger = true;
 
-		enemy = Make("enemy", new Vector3(0, 0, 30));
+		enemy = Enemy(attackType, fireType, new Vector3(0, 0, 30));
+		gun = enemy.transform.Find("gun");
+		pistol = enemy.transform.Find("pistol");
+		nc = enemy.transform.Find("nc");
+
+		citizen = Make("citizen", new Vector3(8, 0, 10));
+		citizen.AddComponent<BoxCollider>();
+		citizen.AddComponent<Citizen>().levelFailComment = Make("comment", Vector3.zero, citizen).AddComponent<TextMesh>();
+	}
+
+	/// <summary>Adds an armed enemy facing the fighter, with the EnemyAttack and EnemyFireController of one number.</summary>
+	public GameObject Enemy(Type attackType, Type fireType, Vector3 position)
+	{
+		GameObject enemy = Make("enemy", position);
 		enemy.tag = "Enemy";
 		enemy.transform.rotation = Quaternion.Euler(0, 180, 0);
-		attack = enemy.AddComponent(attackType);
-		enemyFire = enemy.AddComponent(fireType);
+		Component attack = enemy.AddComponent(attackType);
+		Component enemyFire = enemy.AddComponent(fireType);
 		enemy.AddComponent<charterscript2>();
 		enemy.AddComponent<Animation>();
 		enemy.AddComponent<AudioSource>();
 		enemy.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
-		gun = Make("gun", Vector3.zero, enemy).transform;
-		pistol = Make("pistol", Vector3.zero, enemy).transform;
-		look = Make("look", Vector3.zero, enemy).transform;
+		Transform gun = Make("gun", Vector3.zero, enemy).transform;
+		Transform pistol = Make("pistol", Vector3.zero, enemy).transform;
+		Transform look = Make("look", Vector3.zero, enemy).transform;
 		look.eulerAngles = new Vector3(0, 180, 0);
-		nc = Make("nc", Vector3.zero, enemy).transform;
+		Transform nc = Make("nc", Vector3.zero, enemy).transform;
 		nc.gameObject.AddComponent<Animation>();
 		Set(attack, "hero", fighter);
 		Set(attack, "gun", gun.gameObject);
@@ -112,10 +124,7 @@ public class LevelScene
 		Set(missile.AddComponent(fireType), "effect", Engine.Prefab("hit"));
 		missile.AddComponent<BoxCollider>().isTrigger = true;
 		Set(enemyFire, "Missile", missile);
-
-		citizen = Make("citizen", new Vector3(8, 0, 10));
-		citizen.AddComponent<BoxCollider>();
-		citizen.AddComponent<Citizen>().levelFailComment = Make("comment", Vector3.zero, citizen).AddComponent<TextMesh>();
+		return enemy;
 	}
 
 	static void Set(Component component, string field, object value) => component.GetType().GetField(field).SetValue(component, value);

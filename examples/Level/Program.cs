@@ -17,7 +17,7 @@ scene.dialogs.Btn_Play();
 Engine.Frame();
 Show("Btn_Play");
 
-Until(() => EnemyAttack.isEnemyStopped);
+Until(() => scene.enemy.GetComponent<EnemyAttack>().isEnemyStopped);
 Show("the enemy comes within 20 units and fires");
 
 Until(() => TimeController.playerMinHealt < 1);

@@ -46,6 +46,26 @@ public class CombatTests : GameTest
 		Assert.Equal(raised.x == -0.015f ? -0.086f : -0.032f, s.pistol.localPosition.x);
 	}
 
+	[Theory, MemberData(nameof(Pairs))]
+	public void TwoEnemiesOfOneNumberStopFireAndWalkEachOnItsOwn(string number)
+	{
+		LevelScene s = Armed(number);
+		GameObject other = s.Enemy(Type.GetType("EnemyAttack" + number + ", Game"), Type.GetType("EnemyFireController" + number + ", Game"), new Vector3(0, 0, 230));
+		charterscript2 walk = s.enemy.GetComponent<charterscript2>(), otherWalk = other.GetComponent<charterscript2>();
+		Until(() => TimeController.playerMinHealt < 0.97f);
+		Assert.False(walk.enabled);
+		Assert.True(otherWalk.enabled);
+
+		other.transform.position = new Vector3(0, 0, 15);
+		Engine.Frame();
+		Assert.False(otherWalk.enabled);
+
+		s.fighter.transform.position = new Vector3(0, 0, -100);
+		Engine.Frame();
+		Assert.True(walk.enabled);
+		Assert.True(otherWalk.enabled);
+	}
+
 	[Theory, InlineData("4"), InlineData("12")]
 	public void EnemyAttack4And12UseTheOtherPistolPoseOnLevels7911And15(string number)
 	{

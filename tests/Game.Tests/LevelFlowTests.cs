@@ -110,6 +110,9 @@ public class LevelFlowTests : GameTest
 		Engine.Run(0.2f);
 		Assert.True(s.dialogs.failed.activeSelf);
 		Assert.Equal(0, Time.timeScale);
+		s.dialogs.Btn_CloseCarDeathHealtVideo();
+		Engine.Run(2.1f);
+		Assert.Single(Activity.Calls, "show_Inter_Ad()");
 	}
 
 	[Fact]
