@@ -40,71 +40,71 @@ public class lvl15video : MonoBehaviour
         yield return new WaitForSeconds(0.01f);
         // Each Instantiate adds a new copy of effect2 at the muzzle. The field keeps only the
         // latest copy.
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.transform.GetChild(5).gameObject.SetActive(true);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.transform.GetChild(13).gameObject.SetActive(true);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.5f);
 
         // Spawns in the same step happen in the same frame, so their effects stack at one spot.
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
-        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
-
-        yield return new WaitForSeconds(0.5f);
-
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
-        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
-
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
-        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
-
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
-        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
-
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.5f);
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
+        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
+
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
+        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
+
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.5f);
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
-        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
-
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
-        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
-
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.5f);
 
-        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
         fake1.GetComponent<Animation>().CrossFade("pistolshoot");
 
-        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation) as GameObject;
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
+        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
+
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
+        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
+
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
+        fake2.GetComponent<Animation>().CrossFade("pistolshoot");
+
+        yield return new WaitForSeconds(0.5f);
+
+        chunks2 = Instantiate(effect2, bulletPos.transform.position, bulletPos.transform.rotation);
+        fake1.GetComponent<Animation>().CrossFade("pistolshoot");
+
+        chunks22 = Instantiate(effect22, bulletPos2.transform.position, bulletPos2.transform.rotation);
         fake2.GetComponent<Animation>().CrossFade("pistolshoot");
 
         yield return new WaitForSeconds(0.5f);
