@@ -45,7 +45,7 @@ public GameObject dummycar1,dummycar2,dummycar3,dummycar4,dummycar5,dummycar6,du
 
     
     public AudioClip carFireClip;
-AudioSource audioo;
+AudioSource audioSource;
    
     /// <summary>
     /// Indexed by level number; the first three entries are zero. The array is not read anywhere in
@@ -67,7 +67,7 @@ AudioSource audioo;
         Time.timeScale=1 ;
 		// These statics outlive scene loads, so they are reset on every Start.
 		adschkr = true;
-        audioo = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         tmcash.text = PlayerPrefs.GetInt("myCash").ToString();
         IsOpenHealtVideoBtn = false;
         isCarHealtVideo = true;
@@ -223,8 +223,8 @@ public void Btn_Play()
            
         IsOpenHealtVideoBtn = true;
 
-        GameObject.FindWithTag("MainCamera").transform.gameObject.GetComponent<AudioSource>().Play();
-		GameObject.FindWithTag("MainCamera").transform.gameObject.GetComponent<AudioSource>().loop = true;
+        GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().Play();
+		GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().loop = true;
     }
     //*********RESTART BUTTON*********************
     public void Btn_Restart() // DIALOG BUTTON
@@ -551,7 +551,7 @@ public void Btn_Play()
 	
 	void carFire()
 	{
-        audioo.PlayOneShot(carFireClip);
+        audioSource.PlayOneShot(carFireClip);
 		// fireController reads this flag to fire the car's shot.
 		fireController.isBulletFired = true;
 			
