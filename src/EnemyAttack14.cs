@@ -43,7 +43,8 @@ public class EnemyAttack14 : MonoBehaviour {
 			print ("entered");
 
 
-			// This class resets bulletnew only in Start, so the shot fires once per reset.
+			// bulletnew stays true until the fire controller's ChkFalse clears it about 2.8
+			// seconds later, which spaces the shots.
 			if (!bulletnew) {
 				bulletnew=true;
 				// bulletnew is already spent when the tag does not match.

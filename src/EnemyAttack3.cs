@@ -43,7 +43,8 @@ public class EnemyAttack3 : MonoBehaviour {
 			print ("entered");
 
 			
-			// This class resets bulletnew only in Start, so the shot fires once per reset.
+			// bulletnew stays true until the fire controller's ChkFalse clears it about 2.8
+			// seconds later, which spaces the shots.
 			if (!bulletnew) {
 				bulletnew=true;
 

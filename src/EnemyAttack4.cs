@@ -46,8 +46,8 @@ public class EnemyAttack4 : MonoBehaviour {
 			print ("entered");
 
 
-			// This class sets bulletnew back to false only in Start, so this block runs once per
-			// reset.
+			// bulletnew stays true until the fire controller's ChkFalse clears it about 2.8
+			// seconds later, which spaces the shots.
 			if (!bulletnew) {
 				bulletnew=true;
 

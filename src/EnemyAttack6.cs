@@ -42,7 +42,8 @@ public class EnemyAttack6 : MonoBehaviour {
 		if (distance <= 20.0f) {
 
 
-			// This class resets bulletnew only in Start, so the shot fires once per reset.
+			// bulletnew stays true until the fire controller's ChkFalse clears it about 2.8
+			// seconds later, which spaces the shots.
 			if (!bulletnew) {
 				bulletnew=true;
 				// bulletnew is already spent when the tag does not match.
